@@ -17,7 +17,10 @@ public class BeanTests {
     bean.Coord += got.Add;
     bean.eval_CI("4");
     bean.eval_CI("2");
-    Assert.Equal(new[] { true, false }, got);
+    bean.ref_CI = 2.5;
+    bean.eval_CI("2.7");
+    bean.eval_CI("2.4");
+    Assert.Equal(new[] { true, false, true, false }, got);
   }
 
   [Fact]

@@ -27,14 +27,12 @@ public class Double {
   /// <summary>
   /// Used to specify the reference double value.
   /// </summary>
-  public int ref_CI {
+  public double ref_CI {
     set {
-      // The reference is set through an int property, so only whole numbers can be configured;
-      // reading it back casts, truncating toward zero (e.g. -2.7 reads as -2).
       ref_val = value;
     }
     get {
-      return (int)ref_val;
+      return ref_val;
     }
   }
 
