@@ -20,8 +20,6 @@ public class Double {
   /// </summary>
   public Double() {
     oper = "=";
-    // Trimming trailing quote characters leaves "=" unchanged here.
-    oper = oper.TrimEnd('"');
   }
 
   /// <summary>
