@@ -139,10 +139,8 @@ public class Double {
     // ">" means "less than or equal".
     if(inverted)
       b = !b;
-#pragma warning disable 420
     // An event is raised on every evaluation, even if the result did not change.
     FireCoord(b);
-#pragma warning restore 420
   }
 
   /// <summary>
@@ -295,9 +293,7 @@ public class Integer {
       b = false;
     if(inverted)
       b = !b;
-#pragma warning disable 420
     FireCoord(b);
-#pragma warning restore 420
   }
 
   /// <summary>
@@ -405,9 +401,7 @@ public class IntInt {
       b = false;
     if(inverted)
       b = !b;
-#pragma warning disable 420
     FireCoord(b);
-#pragma warning restore 420
   }
 
   /// <summary>
@@ -515,9 +509,7 @@ public class RealReal {
       b = false;
     if(inverted)
       b = !b;
-#pragma warning disable 420
     FireCoord(b);
-#pragma warning restore 420
   }
 
   /// <summary>
@@ -620,9 +612,7 @@ public class String {
       b = false;
     if(inverted)
       b = !b;
-#pragma warning disable 420
     FireCoord(b);
-#pragma warning restore 420
   }
 
   /// <summary>
