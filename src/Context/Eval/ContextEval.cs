@@ -76,10 +76,10 @@ public class Double {
     try {
       // A bit complicated here but we want to accept both "." and "," as
       // decimal seperators in the input string
-      inp = inp.Replace(",","" +
+      inp = inp.Replace(",",
                         System.Globalization.NumberFormatInfo.CurrentInfo.
                         NumberDecimalSeparator);
-      inp = inp.Replace(".","" +
+      inp = inp.Replace(".",
                         System.Globalization.NumberFormatInfo.CurrentInfo.
                         NumberDecimalSeparator);
       // Both separators are first mapped to the current culture's decimal separator, so "3.5" and
