@@ -272,7 +272,7 @@ public class Integer {
     else if(oper == "..") {
       // Both bounds are inclusive: with min 0 and max 100, inputs 0 and 100 give true and 101
       // gives false. If min exceeds max, every input gives false.
-      if((inp >= min) && (!(inp > max)))
+      if((inp >= min) && (inp <= max))
         b = true;
       else
         b = false;
